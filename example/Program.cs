@@ -130,7 +130,8 @@ public static class Scene {
 	//點按鈕:跟 Unity 的事件系統一樣先按下再放開,可以點才執行動作
 	public static void Tap (string name) {
 		GameObject g = GameObject.Find (name);
-		if (g == null || g.GetComponent<Button> () == null) {
+		Button button = g == null ? null : g.GetComponent<Button> ();
+		if (button == null) {
 			Console.WriteLine ("no button shown: " + name);
 			return;
 		}
@@ -138,8 +139,8 @@ public static class Scene {
 		move.OnPointerDown (null);
 		Engine.Run (0.1f);
 		move.OnPointerUp (null);
-		if (g.GetComponent<Button> ().interactable)
-			g.GetComponent<Button> ().onClick ();
+		if (button.interactable)
+			button.onClick ();
 	}
 
 	static void Line (string label, Func<GameObject, string> item) {
