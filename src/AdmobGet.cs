@@ -34,6 +34,17 @@ public class AdmobGet : MonoBehaviour
 		// are caught.
 		RequestButton ();
 	}
+	//離開場景時拿掉處理,共用的送獎影片不再通知已銷毀的元件
+	void OnDestroy ()
+	{
+		this.rewardBasedVideoAd.OnAdClosed -= this.HandleOnAdClosed;
+		this.rewardBasedVideoAd.OnAdFailedToLoad -= this.HandleOnAdFailedToLoad;
+		this.rewardBasedVideoAd.OnAdLeavingApplication -= this.HandleOnAdLeavingApplication;
+		this.rewardBasedVideoAd.OnAdLoaded -= this.HandleOnAdLoaded;
+		this.rewardBasedVideoAd.OnAdOpening -= this.HandleOnAdOpening;
+		this.rewardBasedVideoAd.OnAdRewarded -= this.HandleOnAdRewarded;
+		this.rewardBasedVideoAd.OnAdStarted -= this.HandleOnAdStarted;
+	}
 	//廣告讀取開始
 	public void RequestButton ()
 	{

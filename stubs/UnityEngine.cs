@@ -99,6 +99,7 @@ namespace UnityEngine {
 		public static void Destroy (Object obj) {
 			obj.destroyed = true;
 			Engine.scene.Remove (obj as GameObject);
+			(obj as GameObject)?.Destroyed ();
 		}
 
 		//替身只有一個場景,不會換場景
@@ -141,6 +142,12 @@ namespace UnityEngine {
 			c.gameObject = this;
 			components.Add (c);
 			return c;
+		}
+
+		//銷毀時,醒過的元件收到 OnDestroy
+		internal void Destroyed () {
+			foreach (MonoBehaviour m in components.OfType<MonoBehaviour> ().Where (m => m.awake).ToArray ())
+				m.Call ("OnDestroy");
 		}
 
 		public void SendMessage (string methodName) {
@@ -377,6 +384,8 @@ namespace UnityEngine {
 		public static void Reset () {
 			foreach (GameObject g in scene)
 				g.destroyed = true;
+			foreach (GameObject g in scene.ToArray ())
+				g.Destroyed ();
 			scene.Clear ();
 			quit = false;
 		}

@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using GoogleMobileAds.Api;
 using Xunit;
 
 //替身的狀態是靜態的,測試一個一個跑
@@ -217,6 +219,13 @@ public class JobTests {
 		Tap ("Video");
 		Assert.Equal (1, Said ("[video] shown"));
 		Assert.Equal (2, Said ("[video] loaded"));
+		//離開場景再進來:共用的送獎影片只留新商店的處理
+		Engine.Reset ();
+		Scene.Build ();
+		Open ();
+		Tap ("Shop");
+		Delegate rewarded = (Delegate)typeof (RewardBasedVideoAd).GetField ("OnAdRewarded", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (RewardBasedVideoAd.Instance);
+		Assert.Single (rewarded.GetInvocationList ());
 	}
 
 	[Fact]
