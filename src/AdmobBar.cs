@@ -43,10 +43,9 @@ public class AdmobBar : MonoBehaviour
 			//建置廣告(秘鑰位置,廣告大小,廣告位置)
 			bannerView = new BannerView (adUnitId, AdSize.Banner, position);
 			//加載廣告
-			AdRequest.Builder Build = new AdRequest.Builder ();
 			// When the unit id is empty, no BannerView is created at all, so bannerView stays
 			// null.
-			bannerView.LoadAd (Build.Build ());
+			bannerView.LoadAd (new AdRequest.Builder ().Build ());
 		}
 	}
 
