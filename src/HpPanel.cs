@@ -134,22 +134,22 @@ HPImage.fillAmount = PlayerPrefs.GetInt ("HP") /(float)100;
 		TopicAnimator.Play("T",0,0);
 
 
-		for (int Change = 0; Change < 4; Change++) {
-			// The level number is (Page-1)*4 + slot. For example, page 3, slot 2 (Change=1) is
+		for (int slot = 0; slot < 4; slot++) {
+			// The level number is (Page-1)*4 + slot + 1. For example, page 3, slot 1 (the second) is
 			// level 10.
-			TopicText [Change].text = ""+((Page - 1) * 4 + (Change + 1));
-			LAnim [Change].Play ("AnimLantern", 0,0);//光亮
+			TopicText [slot].text = ""+((Page - 1) * 4 + (slot + 1));
+			LAnim [slot].Play ("AnimLantern", 0,0);//光亮
 			// Levels below the saved "Lv" are cleared, shown at full brightness and tappable. The
 			// current level is tappable but dimmed, and later levels are locked.
-			if (PlayerPrefs.GetInt ("Lv") > (Page - 1) * 4 + (Change + 1)) {//已開啟的
-				TopicLantern [Change].interactable = true;
-				TopicLantern [Change].GetComponent<Image> ().color = new Color (1, 1, 1, 1);
-			} else if (PlayerPrefs.GetInt ("Lv") == (Page - 1) * 4 + (Change + 1)) {//可開啟的
-				TopicLantern [Change].interactable = true;
-				TopicLantern [Change].GetComponent<Image> ().color = new Color (0.6f, 0.6f, 0.6f, 1);
+			if (PlayerPrefs.GetInt ("Lv") > (Page - 1) * 4 + (slot + 1)) {//已開啟的
+				TopicLantern [slot].interactable = true;
+				TopicLantern [slot].GetComponent<Image> ().color = new Color (1, 1, 1, 1);
+			} else if (PlayerPrefs.GetInt ("Lv") == (Page - 1) * 4 + (slot + 1)) {//可開啟的
+				TopicLantern [slot].interactable = true;
+				TopicLantern [slot].GetComponent<Image> ().color = new Color (0.6f, 0.6f, 0.6f, 1);
 			} else {//未開啟的
-				TopicLantern [Change].interactable = false;//無法點擊
-				TopicLantern [Change].GetComponent<Image> ().color = new Color (0.6f, 0.6f, 0.6f, 1);
+				TopicLantern [slot].interactable = false;//無法點擊
+				TopicLantern [slot].GetComponent<Image> ().color = new Color (0.6f, 0.6f, 0.6f, 1);
 			}
 		}
 	}
